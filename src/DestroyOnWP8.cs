@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyOnWP8 : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+    }
+}

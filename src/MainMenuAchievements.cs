@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MainMenuAchievements : MonoBehaviour {
+
+    void OnClick()
+    {
+        TelritiaTool.AchievementsManager.ShowOverlay();
+    }
+}

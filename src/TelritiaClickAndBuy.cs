@@ -1,0 +1,28 @@
+using UnityEngine;
+
+
+public class TelritiaClickAndBuy : MonoBehaviour
+{
+    public int _productID;
+    public bool _consumable;
+    public bool _activated = true;
+
+    private void OnClick()
+    {
+        if(_activated)
+        {
+        }
+    }
+
+    void purchaseEnded(bool result)
+    {
+        if(result)
+        {
+            SendMessage("OnSuccessBuy");
+        }
+        else
+        {
+            SendMessage("OnFailBuy");
+        }
+    }
+}
