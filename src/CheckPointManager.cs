@@ -87,9 +87,9 @@ public class CheckPointManager : MonoBehaviour {
 			_nextCP++;
 			_timingList.Add(TimerManager.Instance.ElaspedTime);
 
-			if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.QUIK_RUN && cp._timeDisplay)
+			if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.SEASON && cp._timeDisplay)
 			{
-				// Quick-run rival split is the checkpoint base time plus a random offset in
+				// Season rival split is the checkpoint base time plus a random offset in
 				// _timeInterval, scaled by level; e.g. 20 + 1.5 with factor 0.9 gives 19.35.
 				CheckPointTimeUI.Instance.displayTime(_timingList[_timingList.Count-1],
 				                                      (cp._time+Random.Range(cp._timeInterval.x,cp._timeInterval.y))*getLevelFactor()
@@ -131,7 +131,7 @@ public class CheckPointManager : MonoBehaviour {
 			}
 			
 			// we may have skip a checkpoint, so refix it
-			if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.QUIK_RUN)
+			if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.SEASON)
 			{
 				//if skipping, start again from this one
 				_nextCP = cp._number;
@@ -163,7 +163,7 @@ public class CheckPointManager : MonoBehaviour {
 	/// </summary>
 	void arrivalDelayed ()
 	{
-		if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.QUIK_RUN)
+		if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.SEASON)
 		{
 			RunTimeData.Instance.WasinTrack=false;
 
@@ -193,7 +193,7 @@ public class CheckPointManager : MonoBehaviour {
 
 	public void crashDelayed()
 	{
-		if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.QUIK_RUN)
+		if(RunTimeData.Instance.GameMod==RunTimeData.eGameMod.SEASON)
 		{
 			_endGameBoard.SetActive(true);
 			// float.MaxValue marks a run with no valid time.

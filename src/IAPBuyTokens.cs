@@ -1,5 +1,5 @@
 using UnityEngine;
-using TelritiaTool;
+using static TelritiaTool;
 
 public class IAPBuyTokens : MonoBehaviour {
     public int _tokensGiven;

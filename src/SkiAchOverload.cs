@@ -1,4 +1,4 @@
-using TelritiaTool;
+using static TelritiaTool;
 
 /// <summary>
 /// Achievement hooks called from gameplay; each method only forwards fixed achievement ids to
