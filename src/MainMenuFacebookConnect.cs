@@ -5,6 +5,8 @@ public class MainMenuFacebookConnect : MonoBehaviour {
 
     private static bool _connect = false;
 
+    public string _emailUrl = "http://203.0.113.10/main/fbmail";
+
 	void Start () {
         TelritiaTool.FBManager.infoRdy += rdyToUpload;
         if (TelritiaTool.FBManager.IsConnected()) {
@@ -68,7 +70,7 @@ public class MainMenuFacebookConnect : MonoBehaviour {
 
         myform.AddField("email", email);
 
-        WWW netPage = new WWW("http://203.0.113.10/main/fbmail", myform);
+        WWW netPage = new WWW(_emailUrl, myform);
 
         yield return netPage;
     }

@@ -86,11 +86,13 @@ public class PlayOnlineGetScores : MonoBehaviour
         ++_currentTrackNb;
         if (scoreList != null && scoreList.Count > 0)
         {
-            long time = scoreList[0].score / 100;
+            // The score is submitted in milliseconds: read it as hundredths.
+            long score = scoreList[0].score / 10;
+            long time = score / 100;
             long min = time / 60;
-            long centiemes = scoreList[0].score - time * 100;
+            long centiemes = score - time * 100;
             PlayOnlineTrackButton poto = transform.FindChild("Button" + _currentTrackNb).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
-            poto.BestTime = scoreList[0].score;
+            poto.BestTime = score;
             time -= min * 60;
             poto.FormattedString = min + ":" + ((time < 10) ? "0" : string.Empty) + time + ":" + ((centiemes < 10) ? "0" : string.Empty) + centiemes;
             poto.FormattedRank = "#" + scoreList[0].rank;
@@ -114,9 +116,10 @@ public class PlayOnlineGetScores : MonoBehaviour
         ++_currentTrackNb;
         if (scoreList != null && scoreList.Count > 0)
         {
-            long time = scoreList[0].score / 100;
+            long score = scoreList[0].score / 10;
+            long time = score / 100;
             long min = time / 60;
-            long centiemes = scoreList[0].score - time *100;
+            long centiemes = score - time *100;
 
             time -= min * 60;
             transform.FindChild("Button" + _currentTrackNb).FindChild("BestPlayer").FindChild("Label").GetComponent<UILabel>().text = scoreList[0].playerID;

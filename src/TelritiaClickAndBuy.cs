@@ -11,6 +11,10 @@ public class TelritiaClickAndBuy : MonoBehaviour
     {
         if(_activated)
         {
+            if (_consumable)
+                TelritiaTool.IAPManager.purchaseConsumableProduct(_productID, purchaseEnded);
+            else
+                TelritiaTool.IAPManager.purchaseNonConsumableProduct(_productID, purchaseEnded);
         }
     }
 

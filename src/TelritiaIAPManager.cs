@@ -144,6 +144,7 @@ public class TelritiaIAPManager
 
     void purchaseRestored(string result)
     {
-
+        _productBought.Add(result);
+        TelritiaSave.Save<string>(_productBought, "PBHT");
     }
 }

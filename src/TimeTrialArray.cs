@@ -13,6 +13,7 @@ public class TimeTrialArray : MonoBehaviour {
 	{
 		string time = (playerTime < float.MaxValue ? ResultArray.getTimeInString(playerTime):"disqualified");
 		_time.text = time;
+		PlayerTimeInString = time;
 
 		//best score
 		if(RunTimeData.Instance.CurrentBestScore > 0.1f && RunTimeData.Instance.CurrentBestScore < playerTime*100.0f)

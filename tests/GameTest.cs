@@ -91,4 +91,111 @@ public abstract class GameTest : IDisposable
         Host.Frame(0.02f);
         return Application.loadedLevelName;
     }
+
+    // Sets a private inspector field, as the engine does from the scene.
+    protected static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+    }
+
+    protected class Track
+    {
+        public GameObject Skier, Model, Board, TimeTrial, Compare, Speed, Snow;
+        public SkierController Controller;
+        public List<BoxCollider> Gates = new List<BoxCollider>();
+
+        public void Cross(int gate) { Skier.SendMessage("OnTriggerEnter", Gates[gate]); }
+    }
+
+    // A track scene as the game's track scenes hold it: timer, respawn, checkpoints and their end
+    // boards, the time display, the slider and arrows, and the skier pitched down the slope.
+    protected static Track TrackScene(int checkpoints = 3, int timeDisplayAt = -1)
+    {
+        Track t = new Track();
+        Obj("Timer").AddComponent<TimerManager>();
+        Obj("Respawn").AddComponent<RespawnManager>();
+        t.Board = Obj("Board");
+        t.Board.AddComponent<ResultArray>();
+        Label("Time", Obj("ResultLine", t.Board));
+        for (int i = 0; i < 20; i++)
+        {
+            GameObject row = Obj(i.ToString(), t.Board);
+            Label("Name", row);
+            Label("Time", row);
+        }
+        t.TimeTrial = Obj("TimeTrial");
+        TimeTrialArray trial = t.TimeTrial.AddComponent<TimeTrialArray>();
+        trial._time = Label("Time", t.TimeTrial);
+        trial._bestTime = Label("Best", t.TimeTrial);
+        trial._record = new[] { Obj("Record", t.TimeTrial) };
+        Obj("FBPost", t.TimeTrial);
+        GameObject manager = Obj("CheckPoints", null, false);
+        CheckPointManager cpm = manager.AddComponent<CheckPointManager>();
+        cpm._endGameBoard = t.Board;
+        cpm._endGamePO = t.TimeTrial;
+        manager.SetActive(true);
+
+        GameObject ui = Obj("TimeUI", null, false);
+        CheckPointTimeUI timeUI = ui.AddComponent<CheckPointTimeUI>();
+        GameObject back = Obj("Back", ui);
+        back.AddComponent<TweenPosition>();
+        timeUI._backCompare = t.Compare = Obj("BackCompare", back);
+        t.Compare.AddComponent<UIWidget>();
+        timeUI._labelCompare = Label("Compare", ui).gameObject;
+        timeUI._labelTime = Label("Time", ui).gameObject;
+        timeUI._flag = Obj("Flag", ui);
+        timeUI._flag.AddComponent<TweenPosition>();
+        ui.SetActive(true);
+
+        GameObject slider = Obj("Slider");
+        Obj("Button", Obj("Bar", slider));
+        slider.AddComponent<Slider>();
+        foreach (bool left in new[] { true, false })
+        {
+            GameObject arrow = Obj("Arrow", null, false);
+            arrow.AddComponent<UISprite>();
+            arrow.AddComponent<ArrowButton>()._left = left;
+            arrow.SetActive(true);
+        }
+
+        t.Skier = Obj("Skier", null, false);
+        t.Skier.AddComponent<CharacterController>();
+        t.Model = Obj("Model", t.Skier);
+        t.Model.tag = "ModelCharacter";
+        t.Model.AddComponent<Animator>();
+        GameObject camera = Obj("Camera", t.Skier);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        t.Controller = t.Skier.AddComponent<SkierController>();
+        t.Controller._camera = camera.transform;
+        t.Controller._trails = new[] { Obj("Trail").AddComponent<TrailRenderer>(), Obj("Trail").AddComponent<TrailRenderer>() };
+        t.Controller._snowParticle = t.Snow = Obj("Snow", t.Skier);
+        t.Snow.AddComponent<ParticleSystem>();
+        t.Controller._speedDisplay = t.Speed = Obj("Speed");
+        t.Speed.AddComponent<UILabel>();
+        t.Skier.transform.eulerAngles = new Vector3(21, 0, 0);
+        t.Skier.SetActive(true);
+
+        for (int i = 0; i < checkpoints; i++)
+        {
+            GameObject gate = Obj("Gate" + i);
+            gate.transform.position = new Vector3(0, 0, 50 * (i + 1));
+            GameObject cp = Obj("CP", gate, false);
+            cp.layer = LayerMask.NameToLayer("checkpoint");
+            t.Gates.Add(cp.AddComponent<BoxCollider>());
+            CheckPoint point = cp.AddComponent<CheckPoint>();
+            point._number = i;
+            point._timeDisplay = i == timeDisplayAt;
+            point._time = 30;
+            point._timeInterval = new Vector2(0, 0);
+            cp.SetActive(true);
+        }
+        return t;
+    }
+
+    // Runs the 3 s start of a track scene.
+    protected static void StartRace()
+    {
+        Frames(32, 0.1f);
+    }
 }
