@@ -42,7 +42,8 @@ public class BrakeManager
 		get{return _onBrake;}
 
 		set{
-			if(RunTimeData.Instance.Control == RunTimeData.eControl.ARROWS)
+			// The tilt brakes as the arrows do: the value holds as it is set.
+			if(RunTimeData.Instance.Control != RunTimeData.eControl.SLIDER)
 			{
 				_onBrake = value;
 			}
