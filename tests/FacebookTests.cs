@@ -3,14 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
 public class FacebookTests : GameTest
 {
     [Fact]
-    public void ConnectLogsInPostsTheEmailAndLogsOut()
+    public async Task ConnectLogsInPostsTheEmailAndLogsOut()
     {
         Boot();
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
@@ -29,9 +29,9 @@ public class FacebookTests : GameTest
         button.SetActive(true);
         Host.Frame(0.02f);
         Tap(connect);
-        Assert.True(request.Wait(5000));
-        Assert.Equal("email=player%40example.com", new StreamReader(request.Result.Request.InputStream).ReadToEnd());
-        request.Result.Response.Close();
+        HttpListenerContext context = await request.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.Equal("email=player%40example.com", await new StreamReader(context.Request.InputStream).ReadToEndAsync());
+        context.Response.Close();
         listener.Stop();
 
         Host.Frame(0.02f);

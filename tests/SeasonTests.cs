@@ -21,6 +21,18 @@ public class SeasonTests : GameTest
         return table.transform.FindChild(row + "/" + label).GetComponent<UILabel>().text;
     }
 
+    // A season race launched from the Season scene, past its start.
+    static Track SeasonRace()
+    {
+        Boot();
+        Host.Frame(0.02f);
+        Tap(OnNew<SeasonLaunchTrack>("Go"));
+        Loaded();
+        Track track = TrackScene();
+        StartRace();
+        return track;
+    }
+
     [Fact]
     public void SeasonIsMadeSavedLoadedWithAnUnfinishedRaceAndShown()
     {
@@ -145,12 +157,7 @@ public class SeasonTests : GameTest
     [Fact]
     public void RaceMenuPausesRetriesForATokenAndGivesUp()
     {
-        Boot();
-        Host.Frame(0.02f);
-        Tap(OnNew<SeasonLaunchTrack>("Go"));
-        Loaded();
-        Track track = TrackScene();
-        StartRace();
+        Track track = SeasonRace();
         PauseButton pause = OnNew<PauseButton>("Pause");
         pause._pausePanel = Obj("Panel", null, false);
         pause._pauseReplayPanel = Obj("ReplayPanel", null, false);
@@ -216,12 +223,7 @@ public class SeasonTests : GameTest
     [Fact]
     public void LastCheckpointOutOfOrderIsACrashInASeasonAndAnArrivalInPractice()
     {
-        Boot();
-        Host.Frame(0.02f);
-        Tap(OnNew<SeasonLaunchTrack>("Go"));
-        Loaded();
-        Track track = TrackScene();
-        StartRace();
+        Track track = SeasonRace();
         track.Cross(2);
         Frames(25, 0.1f);
         Assert.Equal(new[] { "You", "disqualified" }, new[] { Cell(track.Board, "19", "Name"), Cell(track.Board, "19", "Time") });
