@@ -614,7 +614,9 @@ public class SkierController : MonoBehaviour {
         if (CheckPointManager.Instance.checkThePoint(other.gameObject.GetComponent<CheckPoint>()))
         {
             List<float> prev = CheckPointManager.Instance.PreviousSave ? CheckPointManager.Instance.BestScore : null;
+            // A crash (the last checkpoint hit out of order) is no run to keep.
             if (RunTimeData.Instance.GameMod == RunTimeData.eGameMod.PLAYONLINE &&
+                other.gameObject.GetComponent<CheckPoint>()._number == CheckPointManager.Instance.TimingList.Count - 1 &&
                 (prev == null || prev[prev.Count - 1] > CheckPointManager.Instance.TimingList[CheckPointManager.Instance.TimingList.Count - 1]))
             {
                 ES2.Save(CheckPointManager.Instance.TimingList, "BestTime" + RunTimeData.Instance.CurrentTrackNumber.ToString());

@@ -133,6 +133,14 @@ public class TimeTrialTests : GameTest
     }
 
     [Fact]
+    public void ACrashIsNotKeptAsTheBestRun()
+    {
+        Boot();
+        Run(-1, 40f, true);
+        Assert.False(ES2.Exists("BestTime0") || ES2.Exists("GhostPos0"));
+    }
+
+    [Fact]
     public void OfflineOnlyABetterOrAFirstTimeIsSaved()
     {
         Boot();
