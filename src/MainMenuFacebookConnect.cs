@@ -15,6 +15,11 @@ public class MainMenuFacebookConnect : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        TelritiaTool.FBManager.infoRdy -= rdyToUpload;
+    }
+
     void OnClick()
     {
         if (_connect)

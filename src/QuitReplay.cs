@@ -7,9 +7,11 @@ public class QuitReplay : MonoBehaviour {
 
 	void OnClick() {
 
-		// Pause toggles, so calling it while paused unpauses.
+		// Both Pause calls toggle, so calling them while paused resumes timer and skier, as PauseButton
+		// paused them.
 		if(SkierController.Instance.IsPaused())
 		{
+			TimerManager.Instance.Pause();
 			SkierController.Instance.Pause();
 		}
 

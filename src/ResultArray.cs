@@ -23,6 +23,7 @@ public class ResultArray : MonoBehaviour {
 		displayTimes();
 
 		// A disqualified player gets no ad and cannot win a token.
+		_canWinToken = false;
 		if(playerTime < float.MaxValue)
 		{
 			if(TelritiaTool.AdManager != null)

@@ -105,6 +105,8 @@ public class RunTimeData : MonoBehaviour
 
     eControl _control;
 
+    bool _timeGameSent;
+
     // Use this for initialization
     void Awake()
     {
@@ -157,8 +159,9 @@ public class RunTimeData : MonoBehaviour
             return;
         }
 
-        if (Time.realtimeSinceStartup >= 600)
+        if (!_timeGameSent && Time.realtimeSinceStartup >= 600)
         {
+            _timeGameSent = true;
             Skianalytics.Instance.SendTimeGame();
         }
     }

@@ -172,6 +172,7 @@ public class SeasonData : MonoBehaviour {
 
 		// The player is added after the rivals with float.MaxValue, so scores last.
 		RunTimeData.Instance.NextRaceTimes.Add(new KeyValuePair<int, float>(19, float.MaxValue));
+		RunTimeData.Instance.NextRaceTimes.Sort((a, b) => a.Value.CompareTo(b.Value));
 		ResultArray.incrementRanking();
 	}
 
@@ -244,11 +245,11 @@ public class SeasonData : MonoBehaviour {
 			break;
 		case 2:
 			reward.text = "Reward: 3";
-			RunTimeData.Instance.Token += 2;
+			RunTimeData.Instance.Token += 3;
 			break;
 		case 3:
 			reward.text = "Reward: 2";
-			RunTimeData.Instance.Token += 1;
+			RunTimeData.Instance.Token += 2;
 			break;
 		default:
 			reward.text = "Reward: 1";

@@ -22,12 +22,20 @@ public class FacebookTests : GameTest
         listener.Start();
         var request = listener.GetContextAsync();
 
-        GameObject button = Obj("Facebook", null, false);
-        UILabel label = Label("Label", button);
-        MainMenuFacebookConnect connect = button.AddComponent<MainMenuFacebookConnect>();
-        connect._emailUrl = "http://127.0.0.1:" + port + "/main/fbmail";
-        button.SetActive(true);
-        Host.Frame(0.02f);
+        GameObject button = null;
+        MainMenuFacebookConnect connect = null;
+        UILabel label = null;
+        for (int visit = 0; visit < 2; visit++)
+        {
+            Application.LoadLevel("MainMenu");
+            Loaded();
+            button = Obj("Facebook", null, false);
+            label = Label("Label", button);
+            connect = button.AddComponent<MainMenuFacebookConnect>();
+            connect._emailUrl = "http://127.0.0.1:" + port + "/main/fbmail";
+            button.SetActive(true);
+            Host.Frame(0.02f);
+        }
         Tap(connect);
         HttpListenerContext context = await request.WaitAsync(TimeSpan.FromSeconds(5));
         Assert.Equal("email=player%40example.com", await new StreamReader(context.Request.InputStream).ReadToEndAsync());
@@ -88,9 +96,7 @@ public class FacebookTests : GameTest
         Host.Frame(0.02f);
         GameObject popup = camera.transform.GetChild(0).gameObject;
         Assert.Equal("Popup(Clone)", popup.name);
-        RatingPopupButton yes = Obj("Yes", Obj("Panel", popup)).AddComponent<RatingPopupButton>();
-        yes._yes = true;
-        Tap(yes);
+        Tap(popup.transform.FindChild("Panel/Yes"));
         Host.Frame(0.02f);
         Assert.True(popup == null);
         Assert.Equal(0, RunTimeData.Instance.TrackDone);
@@ -114,6 +120,7 @@ public class FacebookTests : GameTest
         Host.Frame(0.02f);
         SeasonData.Instance.RaceFinished(new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, int>>());
         Host.Frame(600f);
+        Frames(5);
         Assert.Equal(new[] { "timeSinceLastGame moreThan10days 1 1", "track reached 0 1", "timePlayed moreThan10min 1 1" },
             GoogleUniversalAnalytics.sentHits.Select(h => h["ec"] + " " + h["ea"] + " " + h["ev"] + " " + h["ni"]));
     }

@@ -80,9 +80,10 @@ public class ReplayTests : GameTest
         Assert.False(launch._recSprite.GetComponent<UISprite>().enabled);
         Frames(25);
         Assert.True(launch._recSprite.GetComponent<UISprite>().enabled);
-        Frames(200);
+        Frames(150);
         Assert.True(ghost.transform.position.z > 1f);
-        Frames(100);
+        Assert.False(replay._hudTime.activeSelf);
+        Frames(15);
         Assert.True(replay._hudTime.activeSelf);
 
         PauseButton pause = Obj("Pause").AddComponent<PauseButton>();
@@ -93,6 +94,9 @@ public class ReplayTests : GameTest
         quit._ghost = ghost;
         quit._recSprite = launch._recSprite;
         Tap(quit);
+        float time = TimerManager.Instance.ElaspedTime;
+        Frames(5);
+        Assert.Equal(time, TimerManager.Instance.ElaspedTime);
         Assert.False(track.Controller.IsPaused());
         Assert.False(RunTimeData.Instance.ReplayOn);
         Assert.False(ghost.activeSelf || launch._recSprite.activeSelf || pause._pauseReplayPanel.activeSelf);

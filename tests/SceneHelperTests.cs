@@ -114,20 +114,25 @@ public class SceneHelperTests : GameTest
     [Fact]
     public void CenterOnChildIsRememberedForTheNextVisit()
     {
-        GameObject list = Obj("List");
-        UICenterOnChild center = list.AddComponent<UICenterOnChild>();
-        list.AddComponent<PlayOnlineCenterOnChild>();
-        Host.Frame(0.02f);
-        center.CenterOn(Obj("Track3", list).transform);
-        Host.Frame(0.02f);
-        Object.Destroy(list);
-        Host.Frame(0.02f);
-
-        Obj("Track3");
-        center = Obj("List").AddComponent<UICenterOnChild>();
-        center.gameObject.AddComponent<PlayOnlineCenterOnChild>();
-        Host.Frame(0.02f);
-        Assert.Equal("Track3", center.centeredObject.name);
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        UICenterOnChild center = null;
+        for (int visit = 0; visit < 3; visit++)
+        {
+            if (center != null) Object.Destroy(center.gameObject);
+            Host.Frame(0.02f);
+            GameObject list = Obj("List");
+            for (int i = 0; i < 4; i++) Obj("Track" + i, list).transform.localPosition = new Vector3(300 * i, 0, 0);
+            center = list.AddComponent<UICenterOnChild>();
+            list.AddComponent<PlayOnlineCenterOnChild>();
+            Host.Frame(0.02f);
+            Assert.Equal(visit < 2 ? "Track0" : "Track3", center.centeredObject.name);
+            if (visit == 1) center.CenterOn(list.transform.GetChild(3));
+            Host.Frame(0.02f);
+        }
+        System.Console.SetOut(console);
+        Assert.Equal("", log.ToString());
     }
 
     [Fact]

@@ -143,15 +143,25 @@ public class SeasonTests : GameTest
 
         GameObject popup = GameObject.Find("Camera").transform.GetChild(0).gameObject;
         Assert.Equal("PopupUpgrade(Clone)", popup.name);
-        ClosePopup close = Obj("Close", popup, false).AddComponent<ClosePopup>();
-        close._popup = popup;
-        close._label = Label("Text");
-        close.gameObject.SetActive(true);
         Host.Frame(0.02f);
-        Assert.Equal("Congratulations!\nYou are now in the pro league", close._label.text);
-        Tap(close);
+        Assert.Equal("Congratulations!\nYou are now in the pro league", popup.transform.FindChild("Text").GetComponent<UILabel>().text);
+        Tap(popup.transform.FindChild("Close"));
         Host.Frame(0.02f);
         Assert.True(popup == null);
+    }
+
+    [Theory]
+    [InlineData(1, "Reward: 3", 6)]
+    [InlineData(2, "Reward: 2", 5)]
+    public void SeasonPodiumGetsTheRewardItShows(int ahead, string reward, int tokens)
+    {
+        Boot();
+        Host.Frame(0.02f);
+        SeasonData.Instance.RaceFinished(Enumerable.Range(0, ahead).Select(i => new KeyValuePair<int, int>(i, 100)).Append(new(19, 50)).ToList());
+        UILabel label = Label("Reward");
+        SeasonData.Instance.ClearTheSeason(Label("First"), Label("Second"), Label("Third"), label);
+        Assert.Equal(reward, label.text);
+        Assert.Equal(tokens, RunTimeData.Instance.Token);
     }
 
     [Fact]
@@ -200,11 +210,13 @@ public class SeasonTests : GameTest
         Host.Frame(0.02f);
         Assert.True(track.Skier != null);
 
+        SeasonData.Instance._IATimeDifference = SeasonData.Instance._IATimeDifference.Reverse().ToArray();
         Tap(OnNew<GiveupButton>("Giveup"));
         Assert.Equal("Season", Loaded());
         Assert.Equal(1, SeasonData.Instance.CurrentTrack);
         Assert.Contains(new KeyValuePair<int, int>(19, 0), SeasonData.Instance.Ranking);
-        Assert.Contains(new KeyValuePair<int, int>(0, 100), SeasonData.Instance.Ranking);
+        Assert.Contains(new KeyValuePair<int, int>(18, 100), SeasonData.Instance.Ranking);
+        Assert.Contains(new KeyValuePair<int, int>(0, 0), SeasonData.Instance.Ranking);
     }
 
     [Fact]
@@ -224,6 +236,7 @@ public class SeasonTests : GameTest
     public void LastCheckpointOutOfOrderIsACrashInASeasonAndAnArrivalInPractice()
     {
         Track track = SeasonRace();
+        ResultArray.TokenWin = true;
         track.Cross(2);
         Frames(25, 0.1f);
         Assert.Equal(new[] { "You", "disqualified" }, new[] { Cell(track.Board, "19", "Name"), Cell(track.Board, "19", "Time") });

@@ -1,5 +1,6 @@
 // Stand-in for the NGUI interface kit: the widgets keep what the game sets; taps and presses reach
 // the scripts as OnClick and OnPress, sent by the host.
+using System.Linq;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -37,6 +38,15 @@ public class UICenterOnChild : MonoBehaviour
     public GameObject centeredObject { get; private set; }
 
     public void CenterOn(Transform target) { centeredObject = target.gameObject; }
+
+    // Centres on the active child nearest to the centre when it starts, as NGUI does; a child
+    // centred on before is where the view has moved to.
+    void Start()
+    {
+        Transform nearest = transform.children.Where(c => c.gameObject.activeSelf)
+            .OrderBy(c => (c.position - transform.position).magnitude).FirstOrDefault();
+        if (centeredObject == null && nearest != null) CenterOn(nearest);
+    }
 }
 
 public class TweenPosition : MonoBehaviour

@@ -88,7 +88,9 @@ namespace UnityEngine
     }
 
     // Reads Resources/<path>.* beside the program: .mat a Material, .png a Texture2D, .prefab a
-    // GameObject whose lines are "child/path: ComponentType, ..." (an empty path is the root).
+    // GameObject whose lines are "child/path: ComponentType, field = value, ..." (an empty path is
+    // the root); a field of the line's last component takes a plain value, or a path of the prefab
+    // ("/" the root) for an object or a component.
     public static class Resources
     {
         public static Object Load(string path)
@@ -106,24 +108,39 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(file).Where(l => l.Contains(':')))
             {
                 string[] parts = line.Split(':');
-                GameObject target = prefab;
-                foreach (string child in parts[0].Split('/', StringSplitOptions.RemoveEmptyEntries))
+                GameObject target = Child(prefab, parts[0]);
+                Component last = null;
+                foreach (string entry in parts[1].Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
                 {
-                    Transform found = target.transform.FindChild(child);
-                    if (found == null)
+                    string[] field = entry.Split('=', StringSplitOptions.TrimEntries);
+                    if (field.Length == 1)
                     {
-                        found = new GameObject(child, false).transform;
-                        found.SetParentRaw(target.transform);
+                        last = target.AddComponent(AppDomain.CurrentDomain.GetAssemblies()
+                            .Select(a => a.GetType(entry) ?? a.GetType("UnityEngine." + entry)).First(t => t != null));
+                        continue;
                     }
-                    target = found.gameObject;
-                }
-                foreach (string type in parts[1].Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
-                {
-                    target.AddComponent(AppDomain.CurrentDomain.GetAssemblies()
-                        .Select(a => a.GetType(type) ?? a.GetType("UnityEngine." + type)).First(t => t != null));
+                    System.Reflection.FieldInfo f = last.GetType().GetField(field[0]);
+                    f.SetValue(last, f.FieldType == typeof(GameObject) ? Child(prefab, field[1])
+                        : typeof(Component).IsAssignableFrom(f.FieldType) ? Child(prefab, field[1]).GetComponent(f.FieldType)
+                        : Convert.ChangeType(field[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
             return prefab;
+        }
+
+        static GameObject Child(GameObject target, string path)
+        {
+            foreach (string child in path.Split('/', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            {
+                Transform found = target.transform.FindChild(child);
+                if (found == null)
+                {
+                    found = new GameObject(child, false).transform;
+                    found.SetParentRaw(target.transform);
+                }
+                target = found.gameObject;
+            }
+            return target;
         }
     }
 

@@ -10,7 +10,9 @@ namespace UnityEngine
 {
     public static class Host
     {
-        const double _fixedStep = 0.02;
+        // The game's fixed step: the skier records every second step, the ghost plays one point
+        // per 0.05 s.
+        const double _fixedStep = 0.025;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Object> _toDestroy = new List<Object>();
