@@ -43,9 +43,10 @@ public class UICenterOnChild : MonoBehaviour
     // centred on before is where the view has moved to.
     void Start()
     {
+        if (centeredObject != null) return;
         Transform nearest = transform.children.Where(c => c.gameObject.activeSelf)
             .OrderBy(c => (c.position - transform.position).magnitude).FirstOrDefault();
-        if (centeredObject == null && nearest != null) CenterOn(nearest);
+        if (nearest != null) CenterOn(nearest);
     }
 }
 
