@@ -74,7 +74,11 @@ public class RetryButton : MonoBehaviour {
 	{
 		if(success)
 		{
-			removeMeFromScores();
+			if(!_pauseButton)
+			{
+				SeasonData.Instance.CurrentTrack--;
+				removeMeFromScores();
+			}
 			Application.LoadLevel(Application.loadedLevel);
 		}
 	}

@@ -210,6 +210,25 @@ public class SeasonTests : GameTest
         Host.Frame(0.02f);
         Assert.True(track.Skier != null);
 
+        IAP.purchasesPay = true;
+        fromPause = OnNew<RetryButton>("Retry");
+        fromPause._pauseButton = true;
+        Tap(fromPause);
+        Assert.Equal("Track0", Loaded());
+        Assert.Equal(0, SeasonData.Instance.CurrentTrack);
+        Assert.All(SeasonData.Instance.Ranking, r => Assert.Equal(0, r.Value));
+        track = TrackScene();
+        StartRace();
+        TimerManager.Instance.ElaspedTime = 59.5f;
+        track.Cross(0); track.Cross(1); track.Cross(2);
+        Frames(25, 0.1f);
+        Tap(OnNew<RetryButton>("Retry"));
+        Assert.Equal("Track0", Loaded());
+        Assert.Equal((0, 0), (RunTimeData.Instance.Token, SeasonData.Instance.CurrentTrack));
+        Assert.All(SeasonData.Instance.Ranking, r => Assert.Equal(0, r.Value));
+        track = TrackScene();
+        StartRace();
+
         SeasonData.Instance._IATimeDifference = SeasonData.Instance._IATimeDifference.Reverse().ToArray();
         Tap(OnNew<GiveupButton>("Giveup"));
         Assert.Equal("Season", Loaded());
