@@ -56,30 +56,29 @@ public class RetryButton : MonoBehaviour {
 		else
 		{
 			RunTimeData.Instance.Token -= _tokenCost;
-			
-			// From the pause menu the race was not yet recorded, so there are no points or track
-			// advance to undo.
-			if(!_pauseButton)
-			{
-				// Steps the track back, since recording the race advanced it.
-				SeasonData.Instance.CurrentTrack--;
-				removeMeFromScores();
-			}
-			
-			Application.LoadLevel(Application.loadedLevel);
+			retryRace();
 		}
+	}
+
+	private void retryRace()
+	{
+		// From the pause menu the race was not yet recorded, so there are no points or track
+		// advance to undo.
+		if(!_pauseButton)
+		{
+			// Steps the track back, since recording the race advanced it.
+			SeasonData.Instance.CurrentTrack--;
+			removeMeFromScores();
+		}
+		
+		Application.LoadLevel(Application.loadedLevel);
 	}
 
 	private void tokenBought( bool success )
 	{
 		if(success)
 		{
-			if(!_pauseButton)
-			{
-				SeasonData.Instance.CurrentTrack--;
-				removeMeFromScores();
-			}
-			Application.LoadLevel(Application.loadedLevel);
+			retryRace();
 		}
 	}
 
