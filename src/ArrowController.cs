@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class ArrowController : MonoBehaviour
 {
 	private float _gyro;
-	private List<GameObject> _arrows;
+	private List<GameObject> _arrows = new List<GameObject>();
 	private int _leftCount=0;
 	private int _rightCount=0;
 
@@ -51,7 +51,7 @@ public class ArrowController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Assumes Register has been called at least once, since _arrows is created there.
+	/// Shows or hides every arrow registered so far.
 	/// </summary>
 	private void setEnable(bool state){
 		foreach (GameObject arrow in _arrows) {

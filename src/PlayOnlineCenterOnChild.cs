@@ -11,9 +11,13 @@ public class PlayOnlineCenterOnChild : MonoBehaviour {
         _coc = this.transform.GetComponent<UICenterOnChild>();
         if (ES2.Exists("centered"))
         {
-            // The saved name must match an active object, or .transform on the null Find result
-            // throws.
-            _coc.CenterOn(GameObject.Find(ES2.Load<string>("centered")).transform);
+            // A null name, or one no active object has, leaves the centring as it is.
+            string saved = ES2.Load<string>("centered");
+            GameObject centered = saved != null ? GameObject.Find(saved) : null;
+            if (centered != null)
+            {
+                _coc.CenterOn(centered.transform);
+            }
         }
         if (_coc.centeredObject != null)
         {

@@ -9,7 +9,7 @@ public class SkierFinalController : MonoBehaviour {
         set
         {
             _speed = value * 0.8f;
-            _sub = _speed / 1.8f;
+            _sub = _speed / 1.9f;
         }
     }
 

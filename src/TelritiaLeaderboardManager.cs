@@ -60,6 +60,8 @@ public class TelritiaLeaderBoardManager
 	{
 		loginHandle = handle;
 
+        GPGManager.authenticationSucceededEvent -= OnLoginSuccess;
+        GPGManager.authenticationFailedEvent -= OnLoginFailed;
         GPGManager.authenticationSucceededEvent += OnLoginSuccess;
         GPGManager.authenticationFailedEvent += OnLoginFailed;
         Login();

@@ -118,16 +118,16 @@ public class SceneHelperTests : GameTest
         System.IO.StringWriter log = new System.IO.StringWriter();
         System.Console.SetOut(log);
         UICenterOnChild center = null;
-        for (int visit = 0; visit < 3; visit++)
+        for (int visit = 0; visit < 4; visit++)
         {
             if (center != null) Object.Destroy(center.gameObject);
             Host.Frame(0.02f);
             GameObject list = Obj("List");
-            for (int i = 0; i < 4; i++) Obj("Track" + i, list).transform.localPosition = new Vector3(300 * i, 0, 0);
+            for (int i = 0; i < (visit < 3 ? 4 : 3); i++) Obj("Track" + i, list).transform.localPosition = new Vector3(300 * i, 0, 0);
             center = list.AddComponent<UICenterOnChild>();
             list.AddComponent<PlayOnlineCenterOnChild>();
             Host.Frame(0.02f);
-            Assert.Equal(visit < 2 ? "Track0" : "Track3", center.centeredObject.name);
+            Assert.Equal(visit == 2 ? "Track3" : "Track0", center.centeredObject.name);
             if (visit == 1) center.CenterOn(list.transform.GetChild(3));
             Host.Frame(0.02f);
         }

@@ -176,9 +176,10 @@ public class SkiingTests : GameTest
         GameObject go = Obj("Arrows");
         ArrowController arrows = go.AddComponent<ArrowController>();
         Boot();
-        arrows.Register(Obj("Arrow"));
         arrows.TouchLeft = true;
-        Frames(10);
+        Host.Frame(0.02f);
+        arrows.Register(Obj("Arrow"));
+        Frames(9);
         Assert.Equal(-1f, arrows.getEmulatedGyro(), 3);
         arrows.TouchLeft = false;
         arrows.TouchRight = true;
