@@ -33,9 +33,6 @@ public class ArrowController : MonoBehaviour
 	}
 
 	public void Register(GameObject arrow){
-		if (_arrows == null) {
-			_arrows = new List<GameObject>();
-		}
 		_arrows.Add(arrow);
 	}
 
