@@ -24,7 +24,7 @@ public static class LeaderboardManagerOverload {
 	public static long convertToMillisecond( float time )
 	{
 		// E.g. 1.5 gives 1500; the fraction is truncated.
-		return (long) (time * 1000l);
+		return (long) (time * 1000);
 	}
 
 	public static void submitTime( float score, string leaderboardID )

@@ -70,7 +70,7 @@ public class PlayOnlineGetScores : MonoBehaviour
                     long min = l / 60;
                     long centiemes = time - l * 100;
                     PlayOnlineTrackButton poto = transform.FindChild("Button" + (_currentTrackNb + 1)).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
-                    poto.BestTime = (float)time;
+                    poto.BestTime = time;
                     l -= min * 60;
                     poto.FormattedString = min + ":" + ((l < 10) ? "0" : string.Empty) + l + ":" + ((centiemes < 10) ? "0" : string.Empty) + centiemes;
                 }

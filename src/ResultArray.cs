@@ -142,7 +142,7 @@ public class ResultArray : MonoBehaviour {
 	public static string getTimeInString(float time)
 	{
 		int Secondes = (int) time;
-		int Minutes = (int) Secondes/ 60;
+		int Minutes = Secondes / 60;
 		int Centisecondes = (int)((time - Secondes) * 100);
 		
 		string title = Minutes.ToString("00") + ":" + (Secondes - (Minutes * 60)).ToString("00") + ":" + Centisecondes.ToString("00");

@@ -595,7 +595,7 @@ public class SkierController : MonoBehaviour {
     private void majCamera()
     {
         RaycastHit hit;
-        int layerMask = 1 << 0x9;
+        int layerMask = 1 << 9;
         
         if (Physics.SphereCast(transform.position, 0.5f, -transform.up, out hit, 5, layerMask))
         {
@@ -627,7 +627,7 @@ public class SkierController : MonoBehaviour {
             TimerManager.Instance.Pause();
             _anim.SetBool("Finish", true);
             _anim.SetFloat("Success", ResultArray.LastPosition < 4 ? 1 : -1);
-            SkierFinalController cont = (SkierFinalController)gameObject.AddComponent<SkierFinalController>();
+            SkierFinalController cont = gameObject.AddComponent<SkierFinalController>();
             cont.SnowParticle = _snowParticle;
             cont.Speed        = _currentSpeedFactor;
             if (!_3rdCam) {

@@ -21,7 +21,6 @@ public class UIDebug : MonoBehaviour
                 newdic[f.Key] = f.Value - Time.deltaTime;
         }
 
-        _debug = null;
         _debug = newdic;
     }
 

@@ -13,27 +13,27 @@ public class sStats
 
 	public sStats(){
 		if (ES2.Exists("StSp")) {
-			_startSpeed = (int)ES2.Load<int>("StSp");
+			_startSpeed = ES2.Load<int>("StSp");
 		} else {
 			_startSpeed = 5;
 		}
 		if (ES2.Exists("Blnc")) {
-			_balance = (int)ES2.Load<int>("Blnc");
+			_balance = ES2.Load<int>("Blnc");
 		} else {
 			_balance = 5;
 		}
 		if (ES2.Exists("Tcncl")) {
-			_technical = (int)ES2.Load<int>("Tcncl");
+			_technical = ES2.Load<int>("Tcncl");
 		} else {
 			_technical = 5;
 		}
 		if (ES2.Exists("Pwr")) {
-			_power = (int)ES2.Load<int>("Pwr");
+			_power = ES2.Load<int>("Pwr");
 		} else {
 			_power = 5;
 		}
 		if (ES2.Exists("MxSp")) {
-			_maxSpeed = (int)ES2.Load<int>("MxSp");
+			_maxSpeed = ES2.Load<int>("MxSp");
 		} else {
 			_maxSpeed = 5;
 		}
