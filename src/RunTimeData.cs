@@ -129,7 +129,7 @@ public class RunTimeData : MonoBehaviour
         }
 
         _wasInTrack = ES2.Exists("wit") ? ES2.Load<bool>("wit") : false;
-        _control = (eControl)(ES2.Exists("ctrl") ? ES2.Load<int>("ctrl") : 1);
+        _control = (eControl)(ES2.Exists("ctrl") ? ES2.Load<int>("ctrl") : (int)eControl.SLIDER);
 		_thirdPerson = ES2.Exists("TPS") ? ES2.Load<bool>("TPS") : true;
         _didReview = ES2.Exists("review") ? ES2.Load<bool>("review") : false;
 

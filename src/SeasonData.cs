@@ -185,8 +185,8 @@ public class SeasonData : MonoBehaviour {
 
 		GameObject popupUpgrade = (GameObject) GameObject.Instantiate(Resources.Load("PopupUpgrade"));
 
-		// Level 0 is the lowest tier; each season win promotes one tier up to CHAMPION.
-		if( RunTimeData.Instance.Profil.Level == 0 )
+		// AMATEUR is the lowest tier; each season win promotes one tier up to CHAMPION.
+		if( RunTimeData.Instance.Profil.Level == PlayerProfil.eLevel.AMATEUR )
 			RunTimeData.Instance.Profil.Level = PlayerProfil.eLevel.PRO;
 		else if( RunTimeData.Instance.Profil.Level == PlayerProfil.eLevel.PRO)
 			RunTimeData.Instance.Profil.Level = PlayerProfil.eLevel.CHAMPION;
