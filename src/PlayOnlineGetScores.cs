@@ -66,13 +66,13 @@ public class PlayOnlineGetScores : MonoBehaviour
                 if (ES2.Exists("timeTrack" + _currentTrackNb))
                 {
                     long time = ES2.Load<long>("timeTrack" + _currentTrackNb);
-                    long l = time / 100;
-                    long min = l / 60;
-                    long centiemes = time - l * 100;
-                    PlayOnlineTrackButton poto = transform.FindChild("Button" + (_currentTrackNb + 1)).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
-                    poto.BestTime = time;
-                    l -= min * 60;
-                    poto.FormattedString = min + ":" + ((l < 10) ? "0" : string.Empty) + l + ":" + ((centiemes < 10) ? "0" : string.Empty) + centiemes;
+                    long seconds = time / 100;
+                    long min = seconds / 60;
+                    long centiemes = time - seconds * 100;
+                    PlayOnlineTrackButton trackButton = transform.FindChild("Button" + (_currentTrackNb + 1)).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
+                    trackButton.BestTime = time;
+                    seconds -= min * 60;
+                    trackButton.FormattedString = min + ":" + ((seconds < 10) ? "0" : string.Empty) + seconds + ":" + ((centiemes < 10) ? "0" : string.Empty) + centiemes;
                 }
                 ++_currentTrackNb;
             }
@@ -91,11 +91,11 @@ public class PlayOnlineGetScores : MonoBehaviour
             long time = score / 100;
             long min = time / 60;
             long centiemes = score - time * 100;
-            PlayOnlineTrackButton poto = transform.FindChild("Button" + _currentTrackNb).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
-            poto.BestTime = score;
+            PlayOnlineTrackButton trackButton = transform.FindChild("Button" + _currentTrackNb).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
+            trackButton.BestTime = score;
             time -= min * 60;
-            poto.FormattedString = min + ":" + ((time < 10) ? "0" : string.Empty) + time + ":" + ((centiemes < 10) ? "0" : string.Empty) + centiemes;
-            poto.FormattedRank = "#" + scoreList[0].rank;
+            trackButton.FormattedString = min + ":" + ((time < 10) ? "0" : string.Empty) + time + ":" + ((centiemes < 10) ? "0" : string.Empty) + centiemes;
+            trackButton.FormattedRank = "#" + scoreList[0].rank;
         }
 
         if (_currentTrackNb < getLeaderBoardByPlateform().Count)
