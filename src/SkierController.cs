@@ -610,13 +610,14 @@ public class SkierController : MonoBehaviour {
     {
         Vector3 pos = other.gameObject.transform.parent.position;
         pos.y += 1.5f;
-        RespawnManager.Instance.AddCheckpointStats(other.gameObject.GetComponent<CheckPoint>()._number, pos, transform.eulerAngles);
-        if (CheckPointManager.Instance.checkThePoint(other.gameObject.GetComponent<CheckPoint>()))
+        CheckPoint cp = other.gameObject.GetComponent<CheckPoint>();
+        RespawnManager.Instance.AddCheckpointStats(cp._number, pos, transform.eulerAngles);
+        if (CheckPointManager.Instance.checkThePoint(cp))
         {
             List<float> prev = CheckPointManager.Instance.PreviousSave ? CheckPointManager.Instance.BestScore : null;
             // A crash (the last checkpoint hit out of order) is no run to keep.
             if (RunTimeData.Instance.GameMod == RunTimeData.eGameMod.PLAYONLINE &&
-                other.gameObject.GetComponent<CheckPoint>()._number == CheckPointManager.Instance.TimingList.Count - 1 &&
+                cp._number == CheckPointManager.Instance.TimingList.Count - 1 &&
                 (prev == null || prev[prev.Count - 1] > CheckPointManager.Instance.TimingList[CheckPointManager.Instance.TimingList.Count - 1]))
             {
                 ES2.Save(CheckPointManager.Instance.TimingList, "BestTime" + RunTimeData.Instance.CurrentTrackNumber.ToString());
